@@ -220,7 +220,7 @@ namespace UnityEngine {
 
 	// The host's part of the engine: frames, the clock and the scene's end.
 	public static class Engine {
-		public const float step = 1f / 32;
+		const float step = 1f / 32;
 		public static float time;
 		internal static List<(MonoBehaviour behaviour, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
 		internal static List<(MonoBehaviour behaviour, string method, IEnumerator routine)> coroutines = new List<(MonoBehaviour, string, IEnumerator)>();
