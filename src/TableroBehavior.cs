@@ -33,7 +33,7 @@ public class TableroBehavior: MonoBehaviour{
 	private Vector3 auxVector;
 
     private Vector3 mouseIni;
-    private Vector3 mousePos;
+    private Vector3 tilt;
     private Vector3 rotationIni;
 	private int auxInt;
 	private bool winbool;
@@ -100,12 +100,12 @@ public class TableroBehavior: MonoBehaviour{
         if (Input.GetMouseButton(0))
         {
             /*formulas para que la rotacion sea proporcional al desplazamiento del mouse y que no supere los 15 grados*/
-            mousePos.z = 0;
+            tilt.z = 0;
             // Horizontal drag turns about Y and vertical drag about X, at 0.05 degrees per pixel,
             // clamped to ±15; a 400 pixel drag reaches the limit.
-            mousePos.y = Mathf.Max(Mathf.Min(-(Input.mousePosition.x - mouseIni.x) * 0.05f, 15), -15);
-            mousePos.x = Mathf.Max(Mathf.Min((Input.mousePosition.y - mouseIni.y) * 0.05f, 15), -15);
-            transform.eulerAngles = mousePos + rotationIni; //aplicamos la inclinacion al tablero
+            tilt.y = Mathf.Max(Mathf.Min(-(Input.mousePosition.x - mouseIni.x) * 0.05f, 15), -15);
+            tilt.x = Mathf.Max(Mathf.Min((Input.mousePosition.y - mouseIni.y) * 0.05f, 15), -15);
+            transform.eulerAngles = tilt + rotationIni; //aplicamos la inclinacion al tablero
         }
         /*si el usuario deja de tocar llamamos a la rutina que reinicia la inclinacion del tablero*/
         if(Input.GetMouseButtonUp(0)){
@@ -123,16 +123,16 @@ public class TableroBehavior: MonoBehaviour{
     IEnumerator ResetRotation()
     {
         /*esto lo hacemos porque unity almacena los angulos de rotacion de sus objetos en variables de tipo float desde 0 a 360 pero a veces de lo negativos y las rotaciones se hicen sobre el sentido contrario a lo que queremos , por ejemplo si queremos rotar 360 grados el tablero queda sin rotacion pero girando en sentido de reloj*/
-        mousePos.x = transform.eulerAngles.x > 180 ? transform.eulerAngles.x - 360 : transform.eulerAngles.x;
+        tilt.x = transform.eulerAngles.x > 180 ? transform.eulerAngles.x - 360 : transform.eulerAngles.x;
         // Eases back over ten frames, each removing a third of the remaining tilt, so about 1.7%
         // of it is left before the final snap.
-        mousePos.y = transform.eulerAngles.y > 180 ? transform.eulerAngles.y - 360 : transform.eulerAngles.y;
+        tilt.y = transform.eulerAngles.y > 180 ? transform.eulerAngles.y - 360 : transform.eulerAngles.y;
         for (int i = 0; i < 10; i++) /*se inclina 10 veces*/
         {
             /*a cada paso se reduce 1/3 de la inclinacion restante en sentido del angulo sin inclinar */
-            mousePos.x -= (mousePos.x - rotationIni.x) / 3;
-            mousePos.y -= (mousePos.y - rotationIni.y) / 3;
-            transform.eulerAngles = mousePos; //aplicamos la inclinacion
+            tilt.x -= (tilt.x - rotationIni.x) / 3;
+            tilt.y -= (tilt.y - rotationIni.y) / 3;
+            transform.eulerAngles = tilt; //aplicamos la inclinacion
             yield return  null; //terminamos la ejecucion en este frame y arrancamos en el siguiente
         }
         transform.eulerAngles = rotationIni; /*Reiniciamos la inclinacion*/
