@@ -30,13 +30,13 @@ public class TableroBehavior: MonoBehaviour{
 	private Transform[] pieces;
 	private Transform[] positions;
 	private List<int> ids;
-	private Vector3 auxVector;
+	private Vector3 slotPosition;
 
     private Vector3 mouseIni;
     private Vector3 tilt;
     private Vector3 rotationIni;
-	private int auxInt;
-	private bool winbool;
+	private int randomIndex;
+	private bool solved;
 
 	public AudioSource soundEnd;
 
@@ -46,7 +46,7 @@ public class TableroBehavior: MonoBehaviour{
 		positions = new Transform[numberOfRow * numberOfColumn];
 		pieces = new Transform[numberOfColumn * numberOfRow];
 
-		auxVector.z = 0;
+		slotPosition.z = 0;
 
 		ids = new List<int>();
 
@@ -69,11 +69,11 @@ public class TableroBehavior: MonoBehaviour{
 
 			// Column offset from the centre: with 3 columns, c=0 gives -1, c=1 gives 0, c=2 gives
 			// +1, times one piece width in local units.
-			auxVector.x = (c % numberOfColumn -(numberOfColumn-1)/2)*pieces[c].FindChild("SpriteChild").GetComponent<SpriteRenderer>().bounds.size.x/(transform.localScale.x*transform.parent.localScale.x)+offsetX;
+			slotPosition.x = (c % numberOfColumn -(numberOfColumn-1)/2)*pieces[c].FindChild("SpriteChild").GetComponent<SpriteRenderer>().bounds.size.x/(transform.localScale.x*transform.parent.localScale.x)+offsetX;
 			// Row 0 is the top row: c=0 gives row offset +1 and c=8 gives -1. The divisor 3
 			// assumes three columns.
-			auxVector.y = ((numberOfRow-1-Mathf.FloorToInt(c / 3))-(numberOfRow-1)/2)*pieces[c].FindChild("SpriteChild").GetComponent<SpriteRenderer>().bounds.size.y/(transform.localScale.y*transform.parent.localScale.y)+offsetY;
-			positions[c].localPosition = auxVector;
+			slotPosition.y = ((numberOfRow-1-Mathf.FloorToInt(c / 3))-(numberOfRow-1)/2)*pieces[c].FindChild("SpriteChild").GetComponent<SpriteRenderer>().bounds.size.y/(transform.localScale.y*transform.parent.localScale.y)+offsetY;
+			positions[c].localPosition = slotPosition;
 
 			pieces[c].GetComponent<PieceBehavior>().SetParent();
 			pieces[c].GetComponent<PieceBehavior>().SetID(c);
@@ -151,11 +151,11 @@ public class TableroBehavior: MonoBehaviour{
 		for(int i=0;i<pieces.Length-1; i++){
 			// Picks one of the positions still free; ids shrinks by one each pass, so exactly one
 			// id remains as the gap.
-			auxInt = UnityEngine.Random.Range(0, pieces.Length-i);
-			pieces[i].parent = positions[ids[auxInt]];
+			randomIndex = UnityEngine.Random.Range(0, pieces.Length-i);
+			pieces[i].parent = positions[ids[randomIndex]];
 			pieces[i].localPosition = Vector3.zero;
 			pieces[i].GetComponent<PieceBehavior>().SetParent();
-			ids.RemoveAt(auxInt);
+			ids.RemoveAt(randomIndex);
 		}
 		freePositionId = ids[0];
 		freeX =	positions[freePositionId].localPosition.x;
@@ -200,12 +200,12 @@ public class TableroBehavior: MonoBehaviour{
 	}
 
 	public void CheckWin(){
-		winbool = true;
+		solved = true;
 		// The hidden last piece is left out of the check.
 		for(int c=0; c<pieces.Length-1; c++){
-			 winbool = winbool && pieces[c].GetComponent<PieceBehavior>().GoodPosition();
+			 solved = solved && pieces[c].GetComponent<PieceBehavior>().GoodPosition();
 		}
-		if(winbool==true){
+		if(solved){
 			Win();
 		}
 	}
