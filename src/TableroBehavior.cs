@@ -56,7 +56,7 @@ public class TableroBehavior: MonoBehaviour{
 			positions[c].localScale = Vector3.one;
 			positions[c].localEulerAngles = Vector3.zero;
 
-			pieces[c] = Instantiate(prefab) as Transform;
+			pieces[c] = Instantiate(prefab);
 			pieces[c].name = "Child" + c;
 			pieces[c].parent = positions[c];
 			pieces[c].localPosition = Vector3.zero;
