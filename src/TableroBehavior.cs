@@ -64,15 +64,14 @@ public class TableroBehavior: MonoBehaviour{
 			pieces[c].localEulerAngles = Vector3.zero;
 			// Each picture uses nine consecutive sprites, so level 2 uses sprites 18 to 26;
 			// sprites must hold 9 times the number of hint sprites.
-			pieces[c].FindChild("SpriteChild").GetComponent<SpriteRenderer>().sprite = sprites[c + 9*Data.level];
+			pieces[c].FindChild("SpriteChild").GetComponent<SpriteRenderer>().sprite = sprites[c + pieces.Length*Data.level];
 			transform.FindChild("Hint").GetComponent<SpriteRenderer>().sprite = hintSprites[Data.level];
 
 			// Column offset from the centre: with 3 columns, c=0 gives -1, c=1 gives 0, c=2 gives
 			// +1, times one piece width in local units.
 			slotPosition.x = (c % numberOfColumn -(numberOfColumn-1)/2)*pieces[c].FindChild("SpriteChild").GetComponent<SpriteRenderer>().bounds.size.x/(transform.localScale.x*transform.parent.localScale.x)+offsetX;
-			// Row 0 is the top row: c=0 gives row offset +1 and c=8 gives -1. The divisor 3
-			// assumes three columns.
-			slotPosition.y = ((numberOfRow-1-Mathf.FloorToInt(c / 3))-(numberOfRow-1)/2)*pieces[c].FindChild("SpriteChild").GetComponent<SpriteRenderer>().bounds.size.y/(transform.localScale.y*transform.parent.localScale.y)+offsetY;
+			// Row 0 is the top row: c=0 gives row offset +1 and c=8 gives -1.
+			slotPosition.y = ((numberOfRow-1-Mathf.FloorToInt(c / numberOfColumn))-(numberOfRow-1)/2)*pieces[c].FindChild("SpriteChild").GetComponent<SpriteRenderer>().bounds.size.y/(transform.localScale.y*transform.parent.localScale.y)+offsetY;
 			positions[c].localPosition = slotPosition;
 
 			pieces[c].GetComponent<PieceBehavior>().SetParent();
