@@ -7,8 +7,8 @@ using Xunit;
 // The board keeps its state in static members, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of shared/JOBS.md, through the scene and the input of the start.
-public class JobTests {
+// One test for each thing the game does, through the scene and the input of the start.
+public class GameTests {
 	static TableroBehavior Begin(int level) {
 		Data.level = level;
 		Game.Next();
